@@ -52,6 +52,7 @@ public class menu : MonoBehaviour
             else
                 aboutDialog.SetActive(false);
         }
+        isQuit = ExitDialog.activeSelf;
         // The music object follows the stored flag every frame, so a toggle takes effect on the
         // next frame. Any value other than "True" or "False" leaves it unchanged.
         if(PlayerPrefs.GetString("SoundOn") == "True")
