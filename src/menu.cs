@@ -28,13 +28,13 @@ public class menu : MonoBehaviour
     public Sprite soundOff;
     public menu()
     {
-        SW = Screen.width;
-        SH = Screen.height;
-        rectTryMe = new Rect(0.0f, Screen.height - Screen.height * 0.256f, Screen.height * 0.256f, Screen.height * 0.256f);
         istexTryMe = true;
     }
     public virtual void Start()
     {
+        SW = Screen.width;
+        SH = Screen.height;
+        rectTryMe = new Rect(0.0f, Screen.height - Screen.height * 0.256f, Screen.height * 0.256f, Screen.height * 0.256f);
         setSound();
     }
     public virtual void OnEnable()
