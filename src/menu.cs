@@ -56,9 +56,9 @@ public class menu : MonoBehaviour
         // The music object follows the stored flag every frame, so a toggle takes effect on the
         // next frame. Any value other than "True" or "False" leaves it unchanged.
         if(PlayerPrefs.GetString("SoundOn") == "True")
-            MenuAudio.gameObject.SetActive (true);
+            MenuAudio.SetActive (true);
         if(PlayerPrefs.GetString("SoundOn") == "False")
-            MenuAudio.gameObject.SetActive (false);
+            MenuAudio.SetActive (false);
     }
     public virtual void sound()
     {

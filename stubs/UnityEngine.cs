@@ -25,7 +25,6 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
         }
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf { get; private set; } = true;
         public void SetActive(bool value) => activeSelf = value;
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
