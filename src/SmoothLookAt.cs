@@ -80,9 +80,9 @@ public class SmoothLookAt : MonoBehaviour
     {
         // Only one 360-degree wrap is applied before clamping to the pitch limits. For example,
         // -370 becomes -10, which stays inside -40..80.
-        if(!(angle >= -360))
+        if(angle < -360)
             angle += 360;
-        if(!(angle <= 360))
+        if(angle > 360)
             angle -= 360;
         return Mathf.Clamp(angle, min, max);
     }
